@@ -92,8 +92,8 @@ public class GameManager : MonoBehaviour {
 	public void ACH_SingleWicketScore(int score)
 	{
 		// Bands are checked from highest down so only one achievement is reported per call; a
-		// score of 150 reports the 200-run one, not 100 and 50.
-		if(score > 149)
+		// score of 200 reports the 200-run one, not 100 and 50.
+		if(score > 199)
 		{
 			ThirdParties.i.ReportAchievements("ACHIEVEMENT_ID_INDIVIDUAL_200","Individual 200 runs",100);
 		}
