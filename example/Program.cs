@@ -101,8 +101,7 @@ public static class Program {
 		try {
 			method.Invoke(component, args);
 		} catch (TargetInvocationException e) {
-			Host.errors.Add(e.InnerException);
-			Console.Error.WriteLine(e.InnerException);
+			Host.Report(e.InnerException);
 		}
 		Host.Frame();
 	}

@@ -170,7 +170,7 @@ namespace UnityEngine {
 			}
 		}
 
-		static void Report(Exception e) {
+		public static void Report(Exception e) {
 			errors.Add(e);
 			Console.Error.WriteLine(e);
 		}
