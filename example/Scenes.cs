@@ -66,51 +66,47 @@ public static class Scenes {
 		return sound;
 	}
 
-	static T With<T>(GameObject go) where T : Component, new() {
-		return go.AddComponent<T>();
-	}
-
 	static void Splash() {
 		GameObject camera = Make("Main Camera");
-		With<Camera>(camera);
-		With<IntroScene>(camera).CompanyLogo = Picture("CompanyLogo", null, "company_logo").gameObject;
+		camera.AddComponent<Camera>();
+		camera.AddComponent<IntroScene>().CompanyLogo = Picture("CompanyLogo", null, "company_logo").gameObject;
 		GameObject manager = Make("GameManager");
-		With<GameManager>(manager);
-		With<main>(manager);
+		manager.AddComponent<GameManager>();
+		manager.AddComponent<main>();
 		GameObject sound = Make("SoundManager");
 		string[] clips = { "IntroMusic", "GameOverMusic", "BallHitSound", "BowledSound", "StumpsSound", "SixSound", "MileStoneSound", "CrowdSound" };
-		With<SoundManagaer>(sound).gameSFX = clips.Select(clip => With<AudioSource>(Make(clip, sound))).ToArray();
-		With<ThirdParties>(Make("ThirdParties"));
+		sound.AddComponent<SoundManagaer>().gameSFX = clips.Select(clip => Make(clip, sound).AddComponent<AudioSource>()).ToArray();
+		Make("ThirdParties").AddComponent<ThirdParties>();
 	}
 
 	static void Intro() {
 		GameObject menu = Make("Menu");
-		With<IntroScenePlay>(menu).soundContainer = SoundButtons();
-		ButtonHandler buttons = With<ButtonHandler>(menu);
+		menu.AddComponent<IntroScenePlay>().soundContainer = SoundButtons();
+		ButtonHandler buttons = menu.AddComponent<ButtonHandler>();
 		GameObject panel = buttons.moreGames = Make("MoreGames");
 		((RectTransform)panel.transform).anchoredPosition = new Vector2(0, -800);
-		TweenY tween = With<TweenY>(panel);
+		TweenY tween = panel.AddComponent<TweenY>();
 		tween.hiddenY = -800;
 		GameObject strip = Prefab(Make("MoreGameStrip"));
-		With<Button>(strip);
+		strip.AddComponent<Button>();
 		Picture("Icon", strip, "icon_blank");
 		Label("Name", strip);
-		With<MoreGamesData>(Make("MoreGamesGrid", panel)).m_strip = strip;
+		Make("MoreGamesGrid", panel).AddComponent<MoreGamesData>().m_strip = strip;
 		GameObject yoyo = Picture("YoYo", null, "promo_blank").gameObject;
-		YoYoController promo = With<YoYoController>(yoyo);
+		YoYoController promo = yoyo.AddComponent<YoYoController>();
 		promo.rope = Make("Rope", yoyo);
 		((RectTransform)promo.rope.transform).anchoredPosition = new Vector2(-126, 400);
 	}
 
 	static void TeamSelection() {
 		GameObject root = Make("TeamSelection");
-		With<TeamSelection>(root).soundContainer = SoundButtons();
+		root.AddComponent<TeamSelection>().soundContainer = SoundButtons();
 		Make("TeamContainerNew");
-		With<ButtonHandler>(root).SelectTeamText = Label("SelectTeamText", root, "Select Your Team").gameObject;
+		root.AddComponent<ButtonHandler>().SelectTeamText = Label("SelectTeamText", root, "Select Your Team").gameObject;
 	}
 
 	static void Stars(string name, int wickets, bool animated) {
-		StarController stars = With<StarController>(Make(name));
+		StarController stars = Make(name).AddComponent<StarController>();
 		stars.num_wickets = wickets;
 		stars.b_animatedStars = animated;
 		stars.emptyStarSprite = Art("star_empty");
@@ -121,7 +117,7 @@ public static class Scenes {
 
 	static void MatchSelection() {
 		GameObject root = Make("MatchSelection");
-		MainMenu menu = With<MainMenu>(root);
+		MainMenu menu = root.AddComponent<MainMenu>();
 		menu.soundContainer = SoundButtons();
 		menu.CompanyLogo = Picture("CompanyLogo", root, "company_logo").gameObject;
 		menu.GameLogo = Picture("GameLogo", root, "game_logo").gameObject;
@@ -129,42 +125,42 @@ public static class Scenes {
 			Label("bestScore_" + wickets, root);
 			Stars("Stars_" + wickets, wickets, false);
 		}
-		With<ButtonHandler>(root).SelectMatchText = Label("SelectMatchText", root, "Select Wickets").gameObject;
+		root.AddComponent<ButtonHandler>().SelectMatchText = Label("SelectMatchText", root, "Select Wickets").gameObject;
 	}
 
 	static GameObject Body(string name, bool trigger, string art) {
 		GameObject go = Make(name);
-		With<SpriteRenderer>(go).sprite = Art(art);
+		go.AddComponent<SpriteRenderer>().sprite = Art(art);
 		if (trigger) {
-			With<Collider2D>(go);
+			go.AddComponent<Collider2D>();
 		}
 		return go;
 	}
 
 	static void Match() {
 		GameObject camera = Make("Main Camera");
-		With<Camera>(camera);
-		With<SetViewPort>(camera);
-		PlayerController player = With<PlayerController>(Make("Player"));
+		camera.AddComponent<Camera>();
+		camera.AddComponent<SetViewPort>();
+		PlayerController player = Make("Player").AddComponent<PlayerController>();
 		player.ball = Prefab(Body("ball", true, "ball"));
-		With<BallController>(player.ball);
+		player.ball.AddComponent<BallController>();
 		player.ballHit = Prefab(Body("ballHit", true, "ball"));
-		With<Rigidbody2D>(player.ballHit);
-		With<BallhitController>(player.ballHit);
+		player.ballHit.AddComponent<Rigidbody2D>();
+		player.ballHit.AddComponent<BallhitController>();
 		player.fireWorks = Prefab(Body("fireworks", false, "fireworks"));
-		With<DestroyObj>(player.fireWorks);
+		player.fireWorks.AddComponent<DestroyObj>();
 		player.scoreText = Label("Score", null);
 		player.wicketText = Label("Wickets", null);
 		foreach (string zone in new[] { "Six", "Four", "Three", "Two", "One", "Stumps" }) {
-			With<Animator>(Body(zone, true, "zone_" + zone));
+			Body(zone, true, "zone_" + zone).AddComponent<Animator>();
 		}
 		GameObject fielder = Body("Fielder", false, "fielder");
-		With<Animator>(fielder);
+		fielder.AddComponent<Animator>();
 		GameObject hand = Make("Hand", fielder);
-		With<Collider2D>(hand);
-		With<RotateHand>(hand);
-		With<SlideShow>(Body("SlideShow", false, "hoarding_1"))._sprites = new[] { Art("hoarding_1"), Art("hoarding_2"), Art("hoarding_3") };
-		FlashController flash = With<FlashController>(Body("Flash", false, "camera_flash"));
+		hand.AddComponent<Collider2D>();
+		hand.AddComponent<RotateHand>();
+		Body("SlideShow", false, "hoarding_1").AddComponent<SlideShow>()._sprites = new[] { Art("hoarding_1"), Art("hoarding_2"), Art("hoarding_3") };
+		FlashController flash = Body("Flash", false, "camera_flash").AddComponent<FlashController>();
 		flash.xRangeMin = -8;
 		flash.xRangeMax = 8;
 		flash.yRangeMin = 1;
@@ -172,17 +168,17 @@ public static class Scenes {
 		GameObject pause = player.pauseMenu = Make("PauseMenu");
 		Label("Paused", pause, "Paused");
 		pause.SetActive(false);
-		With<ButtonHandler>(Make("Buttons"));
+		Make("Buttons").AddComponent<ButtonHandler>();
 	}
 
 	static void GameOverScene() {
 		GameObject root = Make("GameOver");
-		With<GameOver>(root).soundContainer = SoundButtons();
+		root.AddComponent<GameOver>().soundContainer = SoundButtons();
 		foreach (int wickets in new[] { 1, 3, 5 }) {
 			Label("bestScore_" + wickets, root);
 		}
 		Stars("Stars", 0, true);
-		TeamLeaderboard board = With<TeamLeaderboard>(Make("TeamLeaderboard"));
+		TeamLeaderboard board = Make("TeamLeaderboard").AddComponent<TeamLeaderboard>();
 		board.TeamStatsLogo = new System.Collections.Generic.List<Image>();
 		board.TeamNameText = new System.Collections.Generic.List<Text>();
 		board.TeamLogoPosition = new System.Collections.Generic.List<RectTransform>();
@@ -205,8 +201,8 @@ public static class Scenes {
 		board.ddLogo = logos[5];
 		board.kxpLogo = logos[6];
 		board.srhLogo = logos[7];
-		With<StatsAnim>(Make("Stats")).Amount = 100;
-		With<ButtonHandler>(root);
+		Make("Stats").AddComponent<StatsAnim>().Amount = 100;
+		root.AddComponent<ButtonHandler>();
 	}
 
 	/// <summary>A fixture row: team logos, "vs", venue, time, result, view-result button, match number.</summary>
@@ -219,7 +215,7 @@ public static class Scenes {
 		Label("Time", row);
 		Label("Result", row).gameObject.SetActive(false);
 		GameObject view = Make("ViewResultButton", row);
-		With<Button>(view);
+		view.AddComponent<Button>();
 		view.SetActive(false);
 		Label("Number", row);
 		return row;
@@ -227,7 +223,7 @@ public static class Scenes {
 
 	static void Schedule() {
 		GameObject root = Make("IPLSchedule");
-		IPLSchedule schedule = With<IPLSchedule>(root);
+		IPLSchedule schedule = root.AddComponent<IPLSchedule>();
 		schedule.soundContainer = SoundButtons();
 		schedule.headline = Label("Headline", root, "IPL Schedule & Results 2015");
 		schedule.strip_parent = Make("Content", root);
@@ -240,12 +236,12 @@ public static class Scenes {
 		popup.SetActive(false);
 		GameObject back = schedule._backBtn_VR = Make("BackButtonResult");
 		back.SetActive(false);
-		With<ButtonHandler>(root)._backBtn_VR = back;
+		root.AddComponent<ButtonHandler>()._backBtn_VR = back;
 	}
 
 	static void TeamsScreen() {
 		GameObject root = Make("IPLTeams");
-		IPLTeamDetail teams = With<IPLTeamDetail>(root);
+		IPLTeamDetail teams = root.AddComponent<IPLTeamDetail>();
 		teams.headline = Label("Headline", root, "IPL Teams 2015");
 		teams.teamLogoList = Logos(TeamLogos);
 		GameObject buttons = Make("TeamButtons", root);
@@ -265,24 +261,24 @@ public static class Scenes {
 		panel.SetActive(false);
 		GameObject back = teams._backBtn_VT = Make("BackButtonTeam");
 		back.SetActive(false);
-		With<ButtonHandler>(root)._backBtn_VT = back;
+		root.AddComponent<ButtonHandler>()._backBtn_VT = back;
 	}
 
 	static void History() {
 		GameObject root = Make("IPLHistory");
-		IPLHistory history = With<IPLHistory>(root);
+		IPLHistory history = root.AddComponent<IPLHistory>();
 		history._historyStrip = Prefab(Make("HistoryStrip"));
 		foreach (string line in new[] { "Winner", "RunnerUp", "Season", "Result" }) {
 			Label(line, history._historyStrip);
 		}
 		history._parent = Make("Content", root);
 		history._scorllRect = (RectTransform)history._parent.transform;
-		With<ButtonHandler>(root);
+		root.AddComponent<ButtonHandler>();
 	}
 
 	static void Points() {
 		GameObject root = Make("IPLPoints");
-		PointsTable table = With<PointsTable>(root);
+		PointsTable table = root.AddComponent<PointsTable>();
 		table.headline = Label("Headline", root, "IPL Points Table 2015");
 		table.StripArray = Enumerable.Range(1, 8).Select(i => Make("Row" + i, root)).ToArray();
 		foreach (GameObject row in table.StripArray) {
@@ -290,12 +286,12 @@ public static class Scenes {
 				Label(column, row);
 			}
 		}
-		With<ButtonHandler>(root);
+		root.AddComponent<ButtonHandler>();
 	}
 
 	static void Live() {
 		GameObject root = Make("IPLLive");
-		IPLLiveScore live = With<IPLLiveScore>(root);
+		IPLLiveScore live = root.AddComponent<IPLLiveScore>();
 		live.HeadingText = Label("Heading", root);
 		live.VenueText = Label("Venue", root);
 		live.TossText = Label("Toss", root);
@@ -306,6 +302,6 @@ public static class Scenes {
 		live.Inning1Detail = new[] { "Score", "RunRate", "Overs" }.Select(line => Label(line, first)).ToList();
 		live.Inning2Detail = new[] { "Score", "RunRate", "Overs" }.Select(line => Label(line, second)).ToList();
 		live._refreshBtn = Picture("RefreshButton", root, "refresh").gameObject;
-		With<ButtonHandler>(root);
+		root.AddComponent<ButtonHandler>();
 	}
 }
