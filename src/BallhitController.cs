@@ -80,6 +80,15 @@ public class BallhitController : MonoBehaviour {
 		}
 	}
 	
+	// A ball destroyed before BackToNormal ran would leave its zone in the hit state.
+	void OnDestroy()
+	{
+		if(_collider != null)
+		{
+			BackToNormal();
+		}
+	}
+
 	private void BackToNormal()
 	{
 		_collider.GetComponent<Animator>().SetBool("hit",false);

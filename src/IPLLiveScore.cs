@@ -97,8 +97,10 @@ public class IPLLiveScore : MonoBehaviour {
 			iplLiveScoreData = new List<IPLLiveScoreData>();
 			Debug.Log("Fetch Score Success :  "+_www.text );
 			
+			// Parse gives null for an empty body, which leaves the list empty: SetScoreData treats it
+			// as a failed connection.
 			var jd = JSON.Parse(_www.text);
-			for(int i = 0; i < jd.Count; i++)
+			for(int i = 0; jd != null && i < jd.Count; i++)
 			{
 				team = jd[i]["team"];
 				score = jd[i]["score"];

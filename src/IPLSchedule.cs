@@ -153,8 +153,8 @@ public class IPLSchedule : MonoBehaviour
         RectTransform scrollChildRect = strip_parent.transform.GetComponent<RectTransform>();
         if (ThirdParties.i.iplScheduleList.Count > 4)
         {
-            int match = 56;
-            // Content height is fixed at 56 rows, 56 * 88 = 4928 units, whatever the list length.
+            int match = 60;
+            // Content height covers the season's 60 rows, 60 * 88 = 5280 units.
             scrollChildRect.sizeDelta = new Vector2(0, 88 * match);
         }
 
@@ -335,15 +335,14 @@ public class IPLSchedule : MonoBehaviour
     void MyMethod(Button name)
     {
         Debug.Log("ThirdParties.i.iplResultList.Count    :   " + ThirdParties.i.iplResultList.Count);
-        // Only checks that some results exist. Any shorter result list throws here for later
-        // matches.
-        if (ThirdParties.i.iplResultList.Count > 0)
+        // Button.ToString() yields "<object name> (UnityEngine.UI.Button)", so stripping the
+        // suffix leaves the name given to the button when the strip was built, which is the
+        // schedule index i.
+        string button = name.ToString().Replace(" (UnityEngine.UI.Button)", string.Empty);
+        int id = int.Parse(button);
+        // The result list is read at the schedule index, so it must reach that match.
+        if (ThirdParties.i.iplResultList.Count > id)
         {
-            // Button.ToString() yields "<object name> (UnityEngine.UI.Button)", so stripping the
-            // suffix leaves the name given to the button when the strip was built, which is the
-            // schedule index i.
-            string button = name.ToString().Replace(" (UnityEngine.UI.Button)", string.Empty);
-            int id = int.Parse(button);
             if (GameManager._obj.IPL_YEAR == 1)
             {
                 // This subtraction is undone by the +60 in SetResultData, so both lists end up

@@ -57,10 +57,8 @@ public class IPLTeamDetail : MonoBehaviour
              headline.text = "IPL Teams 2016";
          }
 
-        // The bundled file is always parsed first, so the lists are filled before any web response
-        // arrives. A later web load replaces iplTeamDetailList but adds to the squad lists.
-        ShowOffLineDetails();
-
+        // Online, the details are loaded from the web once; offline, from the bundled file. A web
+        // load replaces iplTeamDetailList but adds to the squad lists.
         if (ThirdParties.i.IsInternetAvailable())
         {
             if (ThirdParties.i.iplTeamDetailList.Count == 0)
@@ -182,11 +180,9 @@ public class IPLTeamDetail : MonoBehaviour
             if (jd["DETAILS"].Count > 0)
             {
             
-                // Skips the first 8 entries for each season step. For example, IPL_YEAR 1 starts
-                // at entry 8, so one season's teams are skipped.
-                int x = (8* GameManager._obj.IPL_YEAR);
-               
-                for (int i = 0 +x ; i < jd["DETAILS"].Count ; i ++)
+                // Both seasons are kept, as from the bundled file: SetTeamDetails adds the season's
+                // offset of 8 itself.
+                for (int i = 0 ; i < jd["DETAILS"].Count ; i ++)
                 {
                 
                     team = (string)jd["DETAILS"][i]["team"];
@@ -539,9 +535,12 @@ public class IPLTeamDetail : MonoBehaviour
             }
 
             // "NA" marks a match not played yet, which shows venue and time. Otherwise the result
-            // text replaces them. Rows that are reused are not switched back.
+            // text replaces them. Rows are reused by the next team, so both cases set all three.
             if (teamSchedule[i].result == "NA")
             {
+                m_parentobject.transform.GetChild(3).gameObject.SetActive(true);
+                m_parentobject.transform.GetChild(4).gameObject.SetActive(true);
+                m_parentobject.transform.GetChild(5).gameObject.SetActive(false);
                 m_parentobject.transform.GetChild(3).transform.GetComponent<Text>().text = teamSchedule[i].venue;
                 m_parentobject.transform.GetChild(4).transform.GetComponent<Text>().text = teamSchedule[i].time;
             }

@@ -18,6 +18,7 @@ public class GuideTests : GameTest {
 		Assert.Equal("logo_Delhi", SpriteOf(Strip(1, "Team2")));
 		Assert.Equal("Delhi won by 6 wickets", TextOf(Strip(1, "Result")));
 		Assert.Equal(58 * 88 - 2 * 88, ((RectTransform)Find("IPLSchedule/Content").transform).anchoredPosition.y);
+		Assert.Equal(60 * 88, ((RectTransform)Find("IPLSchedule/Content").transform).sizeDelta.y);
 
 		Run("click 1");
 		Assert.True(ThirdParties.i.b_isViewResultOn);
@@ -53,6 +54,12 @@ public class GuideTests : GameTest {
 		Run("click 89");
 		Assert.Equal("Delhi won by 7 runs", TextOf("ViewResult/Result"));
 		Assert.StartsWith("Delhi ", TextOf("ViewResult/Score1"));
+
+		// A result list that stops short of a played match toasts as an empty one does.
+		ThirdParties.i.iplResultList.RemoveRange(60, 30);
+		Run("call ButtonHandler.HideResultPopup");
+		Assert.Contains("[toast] Unable To View Result", Run("click 89"));
+		Assert.Null(GameObject.Find("ViewResult"));
 	}
 
 	[Fact]
@@ -83,7 +90,7 @@ public class GuideTests : GameTest {
 	}
 
 	[Fact]
-	public void TheSecondSeasonsTeamsHaveTheirLogosAndSquadsOnEveryVisit() {
+	public void TheSecondSeasonsTeamsComeFromTheServerWithTheirLogosAndSquadsOnEveryVisit() {
 		for (int visit = 0; visit < 2; visit++) {
 			Run("call ButtonHandler.ShowIPLTeams 1", "wait 0.1");
 			Assert.Equal("IPL Teams 2016", TextOf("IPLTeams/Headline"));
@@ -95,9 +102,20 @@ public class GuideTests : GameTest {
 			Assert.Equal("logo_Pune", SpriteOf("TeamDetail/TeamLogo"));
 			Run("call ButtonHandler.HideTeamDetails", "call ButtonHandler.ViewTeamDetails 1");
 			Assert.Equal("MI16 Player 1", TextOf("TeamDetail/Players/Player1"));
+			Assert.Equal("MI16 Player 27", TextOf("TeamDetail/Players/Player26"));
 			Assert.Contains("logo_Mumbai", new[] { SpriteOf("TeamDetail/Fixtures/13/Team1"), SpriteOf("TeamDetail/Fixtures/13/Team2") });
+			Assert.Equal("Delhi won by 7 runs", TextOf("TeamDetail/Fixtures/7/Result"));
+			// The same row of the next team is a match not played yet.
+			Run("call ButtonHandler.HideTeamDetails", "call ButtonHandler.ViewTeamDetails 2");
+			Assert.Equal("Punjab Cricket Ground", TextOf("TeamDetail/Fixtures/7/Venue"));
+			Assert.Equal("23 Apr 2016, 4:00 PM", TextOf("TeamDetail/Fixtures/7/Time"));
+			Assert.False(Find("TeamDetail/Fixtures/7").transform.GetChild(5).gameObject.activeSelf);
 			Run("call ButtonHandler.MainMenu");
 		}
+
+		Program.Boot();
+		Run("wait 4", "offline on", "call ButtonHandler.ShowIPLTeams 1", "wait 0.1", "call ButtonHandler.ViewTeamDetails 1");
+		Assert.Equal("MI16 Player 26", TextOf("TeamDetail/Players/Player26"));
 	}
 
 	[Fact]

@@ -1,6 +1,6 @@
-// Stand-in for the app's data servers: history, match results, points tables, the live score,
-// the team leaderboard and the settings feed with its icons. It answers by path whatever host the
-// URL names, on 127.0.0.1 only, computing each reply from its own files in data/.
+// Stand-in for the app's data servers: history, team details, match results, points tables, the
+// live score, the team leaderboard and the settings feed with its icons. It answers by path
+// whatever host the URL names, on 127.0.0.1 only, computing each reply from its own files in data/.
 // Run: dotnet run --project stubs/FeedServer -- PORT
 using System;
 using System.Collections.Generic;
@@ -71,6 +71,8 @@ namespace FeedServer {
 					return File.ReadAllText(Path.Combine(data, "settings.json"));
 				case "/0mobile/dynamic/iplcricket/iplhistory.json":
 					return File.ReadAllText(Path.Combine(data, "history.json"));
+				case "/0mobile/dynamic/iplcricket/iplteamdetailnew.json":
+					return File.ReadAllText(Path.Combine(data, "teamdetail.json"));
 				case "/0mobile/dynamic/iplcricket/iplresult2106.json":
 					return Results();
 				case "/0mobile/dynamic/iplcricket/php/iplpointstable.php":

@@ -63,6 +63,7 @@ namespace SimpleJSON {
 	}
 
 	public static class JSON {
-		public static JSONNode Parse(string text) { return new JSONNode(JsonDocument.Parse(text).RootElement); }
+		/// <summary>Empty text gives null, as the library's parser does.</summary>
+		public static JSONNode Parse(string text) { return string.IsNullOrWhiteSpace(text) ? null : new JSONNode(JsonDocument.Parse(text).RootElement); }
 	}
 }
