@@ -12,7 +12,7 @@ public class PointsTable : MonoBehaviour
 {
 	public Text headline;
 	public GameObject[] StripArray;
-	string name = string.Empty;
+	string teamName = string.Empty;
 	string match = string.Empty;
 	string won = string.Empty;
 	string lost = string.Empty;
@@ -61,7 +61,7 @@ public class PointsTable : MonoBehaviour
 			// Rows are added in the order the server returns them, and that order becomes the
 			// displayed rank.
 			for (int i=0; i < jd.Count; i++) {
-				name 	 = jd[i]["TeamName"];
+				teamName = jd[i]["TeamName"];
 				match 	 = jd[i]["Match"];
 				won 	 = jd[i]["Won"];
 				lost 	 = jd[i]["Lost"];
@@ -71,7 +71,7 @@ public class PointsTable : MonoBehaviour
 				runrate  = jd[i]["RunRate"];
 				
 				ThirdParties.i.iplPointsTable.Add(new ThirdParties.IPLPointsTable(){
-					TeameName = name,
+					TeamName = teamName,
 					Match = match,
 					Won = won,
 					Lost = lost,
@@ -93,7 +93,7 @@ public class PointsTable : MonoBehaviour
 		for (int i = 0; i < 8; i++) {
 			// Rank is the position plus one, so row 0 shows as 1.
 			StripArray[i].transform.GetChild(0).GetComponent<Text>().text = (i+1).ToString();
-			StripArray[i].transform.GetChild(1).GetComponent<Text>().text = ThirdParties.i.iplPointsTable[i].TeameName;
+			StripArray[i].transform.GetChild(1).GetComponent<Text>().text = ThirdParties.i.iplPointsTable[i].TeamName;
 			StripArray[i].transform.GetChild(2).GetComponent<Text>().text = ThirdParties.i.iplPointsTable[i].Match;
 			StripArray[i].transform.GetChild(3).GetComponent<Text>().text = ThirdParties.i.iplPointsTable[i].Won;
 			StripArray[i].transform.GetChild(4).GetComponent<Text>().text = ThirdParties.i.iplPointsTable[i].Lost;

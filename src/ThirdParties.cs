@@ -28,7 +28,7 @@ public class ThirdParties : MonoBehaviour {
 	}
 
 	public class IPLPointsTable {
-		public string TeameName, Match, Won, Lost, Tied, NoResult, Points, RunRate;
+		public string TeamName, Match, Won, Lost, Tied, NoResult, Points, RunRate;
 	}
 
 	public class MoreGamesItem {
