@@ -99,7 +99,7 @@ public class IPLSchedule : MonoBehaviour
 
     IEnumerator LoadResult()
     {
-        WWW _www = new WWW("http://www.results.example/0mobile/dynamic/iplcricket/iplresult2106.json"); ;
+        WWW _www = new WWW("http://www.results.example/0mobile/dynamic/iplcricket/iplresult2106.json");
 
         yield return _www;
 
@@ -158,23 +158,23 @@ public class IPLSchedule : MonoBehaviour
             scrollChildRect.sizeDelta = new Vector2(0, 88 * match);
         }
 
-        int _rnd = 0;
+        int currentMatch = 0;
 
         if (GameManager._obj.IPL_YEAR == 1)
         {
-            _rnd = ThirdParties.i.Current_Match;
+            currentMatch = ThirdParties.i.Current_Match;
         }
         else
         {
             // Fixed at 58, which scrolls (58 - 2) * 88 = 4928 units into the list.
-            _rnd = 58;
+            currentMatch = 58;
         }
 
-        if (_rnd <= 58)
+        if (currentMatch <= 58)
         {
-            // Rows are 88 units tall. Offsetting by (_rnd - 2) rows leaves two matches above the
-            // current one, e.g. _rnd 10 scrolls 704 units.
-            scrollChildRect.anchoredPosition = new Vector2(0, (_rnd - 2) * 88);
+            // Rows are 88 units tall. Offsetting by (currentMatch - 2) rows leaves two matches above
+            // the current one, e.g. currentMatch 10 scrolls 704 units.
+            scrollChildRect.anchoredPosition = new Vector2(0, (currentMatch - 2) * 88);
         }
 
         SetScheduleData();
@@ -182,14 +182,14 @@ public class IPLSchedule : MonoBehaviour
     }
     void SetScheduleData()
     {
-        int _rndIndex = 60;
+        int endIndex = 60;
         if (GameManager._obj.IPL_YEAR == 1)
         {
-            _rndIndex = 120;
+            endIndex = 120;
         }
         // Season 0 covers schedule entries 0..59 and season 1 covers 60..119. The list must hold
-        // at least _rndIndex entries or the indexing below throws.
-        for (int i = 0 + (60 * GameManager._obj.IPL_YEAR); i < _rndIndex; i++)
+        // at least endIndex entries or the indexing below throws.
+        for (int i = 60 * GameManager._obj.IPL_YEAR; i < endIndex; i++)
         {
             GameObject stripObject = Instantiate(m_strip, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
 
@@ -244,9 +244,9 @@ public class IPLSchedule : MonoBehaviour
                 spr_team1 = team_logo[8];
             }
             img_sprite = stripObject.transform.GetChild(0).GetComponentsInChildren<Image>();
-            foreach (Image qu in img_sprite)
+            foreach (Image img in img_sprite)
             {
-                qu.sprite = spr_team1;
+                img.sprite = spr_team1;
             }
             if (ThirdParties.i.iplScheduleList[i].team2.Contains("Chennai"))
             {
@@ -294,9 +294,9 @@ public class IPLSchedule : MonoBehaviour
             }
             img_sprite = stripObject.transform.GetChild(1).GetComponentsInChildren<Image>();
 
-            foreach (Image hr in img_sprite)
+            foreach (Image img in img_sprite)
             {
-                hr.sprite = spr_team2;
+                img.sprite = spr_team2;
             }
             // "NA" marks a match not yet played, which shows venue and time. Any other value shows
             // the result text and enables the view-result button.
@@ -318,12 +318,12 @@ public class IPLSchedule : MonoBehaviour
                 stripObject.transform.GetChild(5).transform.GetComponent<Text>().text = ThirdParties.i.iplScheduleList[i].result;
 
                 stripObject.transform.GetChild(6).gameObject.SetActive(true);
-                // The button's name carries the schedule index that MyMethod parses back.
+                // The button's name carries the schedule index that ShowResult parses back.
                 stripObject.transform.GetChild(6).gameObject.name = i.ToString();
                 Button btn_viewResult = stripObject.transform.GetChild(6).GetComponent<Button>();
                 // btn_viewResult is declared inside the loop, so each listener captures its own
                 // button rather than the last one.
-                btn_viewResult.onClick.AddListener(()=>MyMethod(btn_viewResult));
+                btn_viewResult.onClick.AddListener(()=>ShowResult(btn_viewResult));
             }
 
             // Shows the match number within its season, e.g. i = 65 with IPL_YEAR 1 gives 65 - 60
@@ -332,14 +332,14 @@ public class IPLSchedule : MonoBehaviour
         }
     }
 
-    void MyMethod(Button name)
+    void ShowResult(Button button)
     {
         Debug.Log("ThirdParties.i.iplResultList.Count    :   " + ThirdParties.i.iplResultList.Count);
         // Button.ToString() yields "<object name> (UnityEngine.UI.Button)", so stripping the
         // suffix leaves the name given to the button when the strip was built, which is the
         // schedule index i.
-        string button = name.ToString().Replace(" (UnityEngine.UI.Button)", string.Empty);
-        int id = int.Parse(button);
+        string buttonName = button.ToString().Replace(" (UnityEngine.UI.Button)", string.Empty);
+        int id = int.Parse(buttonName);
         // The result list is read at the schedule index, so it must reach that match.
         if (ThirdParties.i.iplResultList.Count > id)
         {
@@ -369,7 +369,7 @@ public class IPLSchedule : MonoBehaviour
         Debug.Log("index   :  " + index);
         if (GameManager._obj.IPL_YEAR == 1)
         {
-            // Restores the schedule index, e.g. button "65" becomes 5 in MyMethod and 65 again
+            // Restores the schedule index, e.g. button "65" becomes 5 in ShowResult and 65 again
             // here. Both iplScheduleList and iplResultList are read at that index, so the result
             // list must follow schedule order across both seasons.
             index = index + 60;
