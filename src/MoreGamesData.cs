@@ -49,19 +49,17 @@ public class MoreGamesData : MonoBehaviour
         {
             for (int i = 0; i < ThirdParties.i.TotalNumberOfGames; i++)
             {
-                GameObject singleGame;
-
-                singleGame = Instantiate(m_strip, new Vector3(0.0f, 0.0f, 0.0f), Quaternion.identity) as GameObject;
+                GameObject singleGame = Instantiate(m_strip, new Vector3(0.0f, 0.0f, 0.0f), Quaternion.identity) as GameObject;
                 singleGame.transform.SetParent(_parentMoreGames.transform);
                 // The numeric name is overwritten later by game_no, which is what the click
                 // handler parses.
-                singleGame.name = (i).ToString();
+                singleGame.name = i.ToString();
                 singleGame.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
                 Button tempButton = singleGame.GetComponent<Button>();
 
                 tempButton.onClick.AddListener(() =>
                 {
-                    MyMethod(tempButton);
+                    OpenGameLink(tempButton);
                 }
                 );
 
@@ -71,12 +69,12 @@ public class MoreGamesData : MonoBehaviour
         }
     }
 
-    void MyMethod(Button num)
+    void OpenGameLink(Button button)
     {
         // Removes the type suffix from the button's string to leave the object name. That name
         // must then be an integer, and it is used as a 1-based index, so game_no 1 maps to list
         // entry 0.
-        string objectName = num.ToString().Replace(" (UnityEngine.UI.Button)", string.Empty);
+        string objectName = button.ToString().Replace(" (UnityEngine.UI.Button)", string.Empty);
         int index = int.Parse(objectName);
         Debug.Log("1111111111     :  " + objectName);
 
@@ -89,30 +87,29 @@ public class MoreGamesData : MonoBehaviour
 
     void SetMoreGamesData()
     {
-            for (int virGame = 0; virGame < MoreGamesStripArray.Count; virGame++)
+            for (int i = 0; i < MoreGamesStripArray.Count; i++)
                 {
-                    if (ThirdParties.i.moreGamesList.Count >= virGame + 1)
+                    if (ThirdParties.i.moreGamesList.Count >= i + 1)
                     {
-                        MoreGamesStripArray[virGame].transform.name = ThirdParties.i.moreGamesList[virGame].game_no;
-                        if (ThirdParties.i.moreGamesList[virGame].image != null)
+                        MoreGamesStripArray[i].transform.name = ThirdParties.i.moreGamesList[i].game_no;
+                        if (ThirdParties.i.moreGamesList[i].image != null)
                         {
-                            Image[] m_myImage;
                             // Reads the strip through this transform's children by index. This
                             // assumes this object is the grid the strips are parented to.
-                            m_myImage = transform.GetChild(virGame).transform.GetChild(0).GetComponentsInChildren<Image>();
+                            Image[] m_myImage = transform.GetChild(i).transform.GetChild(0).GetComponentsInChildren<Image>();
 
                             foreach (Image img in m_myImage)
                             {
-                                Texture2D tex2d = (Texture2D)ThirdParties.i.moreGamesList[virGame].image;
+                                Texture2D tex2d = ThirdParties.i.moreGamesList[i].image;
                                 // Uses a fixed 100×100 area of the texture, so the icon textures
                                 // must be at least that size.
                                 Sprite mySprite = Sprite.Create(tex2d, new Rect(0.0f, 0.0f, 100, 100), new Vector2(0.5f, 0.5f));
                                 img.sprite = mySprite;
                             }
                         }
-                        if (ThirdParties.i.moreGamesList[virGame].game_name != null)
+                        if (ThirdParties.i.moreGamesList[i].game_name != null)
                         {
-                            MoreGamesStripArray[virGame].transform.GetChild(1).GetComponent<Text>().text = ThirdParties.i.moreGamesList[virGame].game_name;
+                            MoreGamesStripArray[i].transform.GetChild(1).GetComponent<Text>().text = ThirdParties.i.moreGamesList[i].game_name;
                         }
                     }
                 }
@@ -123,17 +120,15 @@ public class MoreGamesData : MonoBehaviour
 	{
 		// Loops up to TotalNumberOfGames, so moreGamesList and the strip list must both hold that
 		// many entries. The method can be called again as images arrive later.
-		for(int virGame = 0 ; virGame < ThirdParties.i.TotalNumberOfGames ; virGame++)
+		for(int i = 0 ; i < ThirdParties.i.TotalNumberOfGames ; i++)
 		   {
-          	     if(ThirdParties.i.moreGamesList[virGame].image != null && MoreGamesStripArray[virGame] != null)
+          	     if(ThirdParties.i.moreGamesList[i].image != null && MoreGamesStripArray[i] != null)
                  {
-                    Image[] m_myImage;
-
-                    m_myImage = transform.GetChild(virGame).transform.GetChild(0).GetComponentsInChildren<Image>();
+                    Image[] m_myImage = transform.GetChild(i).transform.GetChild(0).GetComponentsInChildren<Image>();
 
                     foreach (Image img in m_myImage)
                     {
-                        Texture2D tex2d = (Texture2D)ThirdParties.i.moreGamesList[virGame].image;
+                        Texture2D tex2d = ThirdParties.i.moreGamesList[i].image;
                         Sprite mySprite = Sprite.Create(tex2d, new Rect(0.0f, 0.0f, 100, 100), new Vector2(0.5f, 0.5f));
                         img.sprite = mySprite;
                     }
