@@ -90,12 +90,12 @@ public class IPLTeamDetail : MonoBehaviour
             Debug.Log("===============   11111111111111     offline 111111111111111   =====    :   " + jd["TEAMS"].Count);
             for (int i = 0; i < jd["DETAILS"].Count; i++)
             {
-                team = (string)jd["DETAILS"][i]["team"];
-                owner = (string)jd["DETAILS"][i]["owner"];
-                coach = (string)jd["DETAILS"][i]["coach"];
-                captain = (string)jd["DETAILS"][i]["captain"];
-                best = (string)jd["DETAILS"][i]["best"];
-                venue = (string)jd["DETAILS"][i]["venue"];
+                team = jd["DETAILS"][i]["team"];
+                owner = jd["DETAILS"][i]["owner"];
+                coach = jd["DETAILS"][i]["coach"];
+                captain = jd["DETAILS"][i]["captain"];
+                best = jd["DETAILS"][i]["best"];
+                venue = jd["DETAILS"][i]["venue"];
 
                 ThirdParties.i.iplTeamDetailList.Add(new ThirdParties.IPLTeamDetail()
                 {
@@ -185,12 +185,12 @@ public class IPLTeamDetail : MonoBehaviour
                 for (int i = 0 ; i < jd["DETAILS"].Count ; i ++)
                 {
                 
-                    team = (string)jd["DETAILS"][i]["team"];
-                    owner = (string)jd["DETAILS"][i]["owner"];
-                    coach = (string)jd["DETAILS"][i]["coach"];
-                    captain = (string)jd["DETAILS"][i]["captain"];
-                    best = (string)jd["DETAILS"][i]["best"];
-                    venue = (string)jd["DETAILS"][i]["venue"];
+                    team = jd["DETAILS"][i]["team"];
+                    owner = jd["DETAILS"][i]["owner"];
+                    coach = jd["DETAILS"][i]["coach"];
+                    captain = jd["DETAILS"][i]["captain"];
+                    best = jd["DETAILS"][i]["best"];
+                    venue = jd["DETAILS"][i]["venue"];
 
                     ThirdParties.i.iplTeamDetailList.Add(new ThirdParties.IPLTeamDetail()
                     {
@@ -369,9 +369,8 @@ public class IPLTeamDetail : MonoBehaviour
             
          }
 
-        Image[] m_myImage;
         // Every Image under the logo, including the parent's own, gets the team sprite.
-        m_myImage = TeamLogo.GetComponentsInChildren<Image>();
+        Image[] m_myImage = TeamLogo.GetComponentsInChildren<Image>();
 
         foreach (Image img in m_myImage)
         {
@@ -395,8 +394,7 @@ public class IPLTeamDetail : MonoBehaviour
 
         // Each season is taken to hold 60 schedule entries; for example, IPL_YEAR 1 starts
         // scanning at entry 60.
-        int Match_yearCheck = 0 + (60 * GameManager._obj.IPL_YEAR);
-        for (int i = Match_yearCheck; i < ThirdParties.i.iplScheduleList.Count ; i++)
+        for (int i = 60 * GameManager._obj.IPL_YEAR; i < ThirdParties.i.iplScheduleList.Count ; i++)
         {
             if (!ThirdParties.i.iplScheduleList[i].team1.Contains(team_name) && !ThirdParties.i.iplScheduleList[i].team2.Contains(team_name))
                 continue;
@@ -415,10 +413,9 @@ public class IPLTeamDetail : MonoBehaviour
         // under fixturesParent.
         for (int i = 0; i < 14; i++)
         {
-            GameObject m_parentobject;
-            m_parentobject = fixturesParent.transform.GetChild(i).gameObject;
+            GameObject fixtureRow = fixturesParent.transform.GetChild(i).gameObject;
 
-            m_parentobject.name = i.ToString();
+            fixtureRow.name = i.ToString();
             if (teamSchedule[i].team1.Contains("Chennai"))
             {
                 spr_team1 = teamLogoList[0];
@@ -473,7 +470,7 @@ public class IPLTeamDetail : MonoBehaviour
                 spr_team1 = teamLogoList[8];
             }
 
-            img_sprite = m_parentobject.transform.GetChild(0).GetComponentsInChildren<Image>();
+            img_sprite = fixtureRow.transform.GetChild(0).GetComponentsInChildren<Image>();
             foreach (Image img in img_sprite)
             {
                 img.sprite = spr_team1;
@@ -528,7 +525,7 @@ public class IPLTeamDetail : MonoBehaviour
                 spr_team2 = teamLogoList[8];
             }
 
-            img_sprite = m_parentobject.transform.GetChild(1).GetComponentsInChildren<Image>();
+            img_sprite = fixtureRow.transform.GetChild(1).GetComponentsInChildren<Image>();
             foreach (Image img in img_sprite)
             {
                 img.sprite = spr_team2;
@@ -538,23 +535,23 @@ public class IPLTeamDetail : MonoBehaviour
             // text replaces them. Rows are reused by the next team, so both cases set all three.
             if (teamSchedule[i].result == "NA")
             {
-                m_parentobject.transform.GetChild(3).gameObject.SetActive(true);
-                m_parentobject.transform.GetChild(4).gameObject.SetActive(true);
-                m_parentobject.transform.GetChild(5).gameObject.SetActive(false);
-                m_parentobject.transform.GetChild(3).transform.GetComponent<Text>().text = teamSchedule[i].venue;
-                m_parentobject.transform.GetChild(4).transform.GetComponent<Text>().text = teamSchedule[i].time;
+                fixtureRow.transform.GetChild(3).gameObject.SetActive(true);
+                fixtureRow.transform.GetChild(4).gameObject.SetActive(true);
+                fixtureRow.transform.GetChild(5).gameObject.SetActive(false);
+                fixtureRow.transform.GetChild(3).transform.GetComponent<Text>().text = teamSchedule[i].venue;
+                fixtureRow.transform.GetChild(4).transform.GetComponent<Text>().text = teamSchedule[i].time;
             }
             else
             {
-                m_parentobject.transform.GetChild(3).gameObject.SetActive(false);
-                m_parentobject.transform.GetChild(4).gameObject.SetActive(false);
-                m_parentobject.transform.GetChild(5).gameObject.SetActive(true);
-                m_parentobject.transform.GetChild(5).transform.GetComponent<Text>().text = teamSchedule[i].result;
+                fixtureRow.transform.GetChild(3).gameObject.SetActive(false);
+                fixtureRow.transform.GetChild(4).gameObject.SetActive(false);
+                fixtureRow.transform.GetChild(5).gameObject.SetActive(true);
+                fixtureRow.transform.GetChild(5).transform.GetComponent<Text>().text = teamSchedule[i].result;
 
             }
             // Child 7 shows the match number. Child indexes 0, 1, 3, 4, 5 and 7 are tied to the
             // layout of the fixture row prefab.
-            m_parentobject.transform.GetChild(7).gameObject.GetComponent<Text>().text = teamSchedule[i].match_no.ToString();
+            fixtureRow.transform.GetChild(7).gameObject.GetComponent<Text>().text = teamSchedule[i].match_no.ToString();
 
         }
 
