@@ -60,7 +60,6 @@ public class GameManager : MonoBehaviour {
 		if(dt.Hour >= 18 || (dt.Hour >= 00 && dt.Hour <= 6))
 		{
 			b_nightMode = true;
-			GameObject tempBG = GameObject.Find ("mainBG");
 		}
 
 

@@ -17,40 +17,40 @@ public class GameOver : MonoBehaviour {
 		string itemEvent = "0";
 		// Bands are inclusive at the top: 10 is "0-10", 11 is "11-25". A score of 0 or below keeps
 		// "0".
-		if(score > 0 && GameManager._obj.GAME_SCORE <= 10)
+		if(score > 0 && score <= 10)
 		{
 			itemEvent = "0-10";
 			
-		}else if(score > 10 && GameManager._obj.GAME_SCORE <= 25)
+		}else if(score > 10 && score <= 25)
 		{
 			itemEvent = "11-25";
 			
-		}else if(score > 25 && GameManager._obj.GAME_SCORE <= 50)
+		}else if(score > 25 && score <= 50)
 		{
 			itemEvent = "26-50";
 			
-		}else if(score > 50 && GameManager._obj.GAME_SCORE <= 100)
+		}else if(score > 50 && score <= 100)
 		{
 			itemEvent = "51-100";
 			
-		}else if(score > 100 && GameManager._obj.GAME_SCORE <= 250)
+		}else if(score > 100 && score <= 250)
 		{
 			itemEvent = "101-250";
 			
-		}else if(score > 250 && GameManager._obj.GAME_SCORE <= 500)
+		}else if(score > 250 && score <= 500)
 		{
 			itemEvent = "251-500";
 			
-		}else if(score > 500 && GameManager._obj.GAME_SCORE <= 1000)
+		}else if(score > 500 && score <= 1000)
 		{
 			itemEvent = "501-1000";			
-		}else if(score > 1000 && GameManager._obj.GAME_SCORE <= 2500)
+		}else if(score > 1000 && score <= 2500)
 		{
 			itemEvent = "1001-2500";			
-		}else if(score > 2500 && GameManager._obj.GAME_SCORE <= 5000)
+		}else if(score > 2500 && score <= 5000)
 		{
 			itemEvent = "2501-5000";			
-		}else if(score > 5000 && GameManager._obj.GAME_SCORE <= 10000)
+		}else if(score > 5000 && score <= 10000)
 		{
 			itemEvent = "5001-10000";			
 		}else if(score > 10000)
@@ -60,7 +60,7 @@ public class GameOver : MonoBehaviour {
 
 		ThirdParties.i.FlurryEvents ("Team "+GameManager._obj.SELECTED_TEAM+" "+GameManager._obj.WICKETS_SELECTED+" wickets Score : "+itemEvent);
 		ThirdParties.i.GA_LogScreen ("Team "+GameManager._obj.SELECTED_TEAM+" "+GameManager._obj.WICKETS_SELECTED+" wickets Score : "+itemEvent);
-		int perforance = GetStarCount ();
+		GetStarCount ();
 	}
 	void CheckForInterstitial()
 	{
@@ -112,8 +112,7 @@ public class GameOver : MonoBehaviour {
 	/// </summary>
 	int GetStarCount()
 	{
-		int totalScore = 0;
-		totalScore = GameManager._obj.GAME_SCORE;
+		int totalScore = GameManager._obj.GAME_SCORE;
 		int wickets = GameManager._obj.WICKETS_SELECTED;
 		int[] arr = new int[5];
 

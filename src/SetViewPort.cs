@@ -6,7 +6,7 @@ public class SetViewPort : MonoBehaviour {
 	void Start () {
 		// The top-right screen corner in world units; with the camera centred on the origin this
 		// is half the visible width and height.
-		GameManager._obj.SCREEN_SIZE = (Vector2)GetComponent<Camera>().ScreenToWorldPoint(new Vector2(Screen.width, Screen.height));
+		GameManager._obj.SCREEN_SIZE = GetComponent<Camera>().ScreenToWorldPoint(new Vector2(Screen.width, Screen.height));
 		Debug.Log("GameManager._obj.SCREEN_SIZE   :  "+GameManager._obj.SCREEN_SIZE);
 	}
 }
