@@ -10,7 +10,7 @@ public class IPLHistory : MonoBehaviour {
 
 	string season;
 	string winner;
-	string runerup;
+	string runnerup;
 	string date;
 	string result;
 	// Use this for initialization
@@ -48,12 +48,12 @@ public class IPLHistory : MonoBehaviour {
 				{
 					season = jd["winners"][i]["season"];
 					winner = jd["winners"][i]["winner"];
-					runerup = jd["winners"][i]["runnerup"];
+					runnerup = jd["winners"][i]["runnerup"];
 					// The date column shows the season value.
 					date = jd["winners"][i]["season"];
 					result = jd["winners"][i]["result"];
 					
-					ThirdParties.i.iplHistoryData.Add(new ThirdParties.IPLHistoryData{season=season,winner=winner,runerup=runerup,date=date, result = result});
+					ThirdParties.i.iplHistoryData.Add(new ThirdParties.IPLHistoryData{season=season,winner=winner,runnerup=runnerup,date=date, result = result});
 				}
 				SetHistoryData();
 			}
@@ -72,11 +72,11 @@ public class IPLHistory : MonoBehaviour {
 				{
 					season = jd["winners"][i]["season"];
 					winner = jd["winners"][i]["winner"];
-					runerup = jd["winners"][i]["runnerup"];
+					runnerup = jd["winners"][i]["runnerup"];
 					date = jd["winners"][i]["season"];
 					result = jd["winners"][i]["result"];
 
-					ThirdParties.i.iplHistoryData.Add(new ThirdParties.IPLHistoryData{season=season,winner=winner,runerup=runerup,date=date, result = result});
+					ThirdParties.i.iplHistoryData.Add(new ThirdParties.IPLHistoryData{season=season,winner=winner,runnerup=runnerup,date=date, result = result});
 				}
 				SetHistoryData();
 			}
@@ -101,7 +101,7 @@ public class IPLHistory : MonoBehaviour {
 			obj.name = i.ToString();
 			obj.transform.localScale = new Vector3(1,1,1);
 			obj.transform.GetChild(0).GetComponent<Text>().text = ThirdParties.i.iplHistoryData[i].winner;
-			obj.transform.GetChild(1).GetComponent<Text>().text =ThirdParties.i.iplHistoryData[i].runerup;
+			obj.transform.GetChild(1).GetComponent<Text>().text =ThirdParties.i.iplHistoryData[i].runnerup;
 			obj.transform.GetChild(2).GetComponent<Text>().text = ThirdParties.i.iplHistoryData[i].date;
 			obj.transform.GetChild(3).GetComponent<Text>().text = ThirdParties.i.iplHistoryData[i].result;
 		}

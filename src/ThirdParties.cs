@@ -11,7 +11,7 @@ public class ThirdParties : MonoBehaviour {
 	public static ThirdParties i;
 
 	public class IPLHistoryData {
-		public string season, winner, runerup, date, result;
+		public string season, winner, runnerup, date, result;
 	}
 
 	public struct IPLScheduleDataStruct {
