@@ -22,7 +22,7 @@ public class BallController : MonoBehaviour
 	public float xSpeed;
 	public float ySpeed;
 	public string str;
-	private bool b_isBallHit;
+	private bool b_hasBounced;
 	private float groundY = -3.73f;
 
 	public PhysicsMaterial2D bounceMaterial;
@@ -91,12 +91,12 @@ public class BallController : MonoBehaviour
 		
 		if(!hit)
 		{
-		// b_isBallHit limits the ground bounce to once per ball. bounce is negative, so it flips
+		// b_hasBounced limits the ground bounce to once per ball. bounce is negative, so it flips
 		// the fall into a rise, e.g. -0.06 * -0.8 = 0.048 per frame.
-		if(transform.position.y < groundY && b_isBallHit == false)
+		if(transform.position.y < groundY && b_hasBounced == false)
 			{
 				Debug.Log("ball reversed time  :\t"+transform.position.x);
-				b_isBallHit = true;
+				b_hasBounced = true;
 				ySpeed = ySpeed * bounce;
 			}
 			

@@ -62,10 +62,10 @@ public class ButtonHandler : MonoBehaviour
 	{
 		// GameObject.Find returns only active objects, so once the panel is hidden a second call
 		// finds nothing and does nothing.
-		GameObject _panel1 = GameObject.Find("ViewResult");
-		if(_panel1)
+		GameObject _panel = GameObject.Find("ViewResult");
+		if(_panel)
 		{
-			_panel1.SetActive(false);
+			_panel.SetActive(false);
 			_backBtn_VR.SetActive(false);
 			ThirdParties.i.b_isViewResultOn = false;
 		}

@@ -26,13 +26,13 @@ public class MainMenu : MonoBehaviour
 
         // These scene objects must exist by name, or the Text lookup fails. Scores that were never
         // saved read as 0.
-        GameObject scoreDisplay = GameObject.Find("bestScore_1");
-        scoreDisplay.GetComponent<Text>().text = "Best : " + PlayerPrefs.GetInt("wickets_1").ToString();
+        GameObject scoreDisplay1 = GameObject.Find("bestScore_1");
+        scoreDisplay1.GetComponent<Text>().text = "Best : " + PlayerPrefs.GetInt("wickets_1").ToString();
 
-        GameObject scoreDisplay1 = GameObject.Find("bestScore_3");
-        scoreDisplay1.GetComponent<Text>().text = "Best : " + PlayerPrefs.GetInt("wickets_3").ToString();
+        GameObject scoreDisplay3 = GameObject.Find("bestScore_3");
+        scoreDisplay3.GetComponent<Text>().text = "Best : " + PlayerPrefs.GetInt("wickets_3").ToString();
 
-        GameObject scoreDisplay2 = GameObject.Find("bestScore_5");
-        scoreDisplay2.GetComponent<Text>().text = "Best : " + PlayerPrefs.GetInt("wickets_5").ToString();
+        GameObject scoreDisplay5 = GameObject.Find("bestScore_5");
+        scoreDisplay5.GetComponent<Text>().text = "Best : " + PlayerPrefs.GetInt("wickets_5").ToString();
     }
 }

@@ -6,7 +6,7 @@ public class StarController : MonoBehaviour {
 	public int num_wickets;
 	public Sprite emptyStarSprite;
 	int stars_achieved;
-	int[] tempArray;
+	int[] starThresholds;
 	public bool b_animatedStars;
 
 	void Start () {
@@ -16,7 +16,7 @@ public class StarController : MonoBehaviour {
 		}
 		
 		// Children 0 to 4 are the five stars; those beyond the count get the empty sprite.
-		tempArray = new int[5];
+		starThresholds = new int[5];
 		stars_achieved = GetStarCount();
 		for (int i = 0; i < 5; i++) {
 			if(i <= stars_achieved - 1){				
@@ -41,18 +41,18 @@ public class StarController : MonoBehaviour {
 		// Only 1, 3 or 5 wickets pick a threshold table; any other value leaves the zeroed array,
 		// so every nonzero score gives five stars.
 		if(num_wickets == 1){
-			tempArray = GameManager._obj.WICKET_STAR_1;
+			starThresholds = GameManager._obj.WICKET_STAR_1;
 		} else if(num_wickets == 3){
-			tempArray = GameManager._obj.WICKET_STAR_3;
+			starThresholds = GameManager._obj.WICKET_STAR_3;
 		} else if(num_wickets == 5){
-			tempArray = GameManager._obj.WICKET_STAR_5;
+			starThresholds = GameManager._obj.WICKET_STAR_5;
 		}
 
 		// The highest threshold reached wins, so with thresholds 10, 20, 30, 40, 50 a score of 25
 		// gives three stars and 5 still gives one.
 		int count = 1;
 		for (int i = 0; i < 5; i++) {
-			if(val >= tempArray[i]){
+			if(val >= starThresholds[i]){
 				count = i + 1;				
 			}			
 		}
